@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RowLeaderboard : MonoBehaviour
+{
+
+    public Text Position;
+    public Text Name;
+    public Text Score;
+
+}

@@ -1,0 +1,26 @@
+using System;
+using LordeVo;
+[Serializable]
+public class Kill50AliensOnEndless : MissionOnEndlessMode
+{
+    public int AliensKilled;
+
+    public override void Initialize()
+    {
+        base.Initialize();
+        Text = "Kill 50 aliens on endless mode";
+        AddEvent(Events.KillEnemy, (em) =>
+        {
+            if (++AliensKilled >= 50)
+            {
+                AliensKilled = 50;
+                Complete();
+            }
+        });
+    }
+
+    public override string FullDescription()
+    {
+        return base.FullDescription() + ". " + (50 - AliensKilled) + " remaining.";
+    }
+}

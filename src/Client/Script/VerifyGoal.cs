@@ -54,6 +54,9 @@ public class VerifyGoal : MonoBehaviour {
 
 		Player.CurrentStage ++;
 		EventManager.Publish(Events.PassStage);
+		if(Player.CurrentStage > 10) {
+			EventManager.Publish(Events.EndedNormalGame);
+		}
         Application.LoadLevel(NextStage);
 	}
 

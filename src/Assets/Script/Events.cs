@@ -1,0 +1,20 @@
+public enum Events
+{
+	GameOver,
+	PlayerDead,
+	AddScore,
+	HasNewScore,
+	KillEnemy,
+	PassStage,
+	EndedNormalGame,
+	StartArcadeGame,
+	StartRandomGame,
+	GameStarted,
+	MissionGroupIncresead,
+	PostOnFacebook,
+	FacebookLogin,
+	InviteFriend,
+	LoadMenu,
+	LoadMissions,
+	LoadLeaderboard,
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class LeaderboardEventData
+{
+    public List<ScoreData> ScoreList;
+}

@@ -1,0 +1,6 @@
+public enum LightServerEvent
+{
+    SCORE_SAVE_SUCCESS,
+    LOAD_LEADERBOARD_SUCCESS,
+    LOAD_LEADERBOARD_ERROR,
+}

@@ -1,0 +1,6 @@
+public class ScoreData
+{
+    public int Position;
+    public string Name;
+    public int Score;
+}

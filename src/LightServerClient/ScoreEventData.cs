@@ -1,0 +1,5 @@
+public class ScoreEventData
+{
+    public string Id;
+    public string Name;
+}

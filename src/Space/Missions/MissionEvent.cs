@@ -1,0 +1,6 @@
+public enum MissionEvent
+{
+    MISSION_COMPLETED,
+    MISSION_UPDATED,
+    MISSION_LIST_CHANGED,
+}

@@ -22,6 +22,10 @@ public class Example
     {
         Launch(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "WarOnEarth"));
         Console.WriteLine("Saved hiscore: " + PlayerDataManager.Instance.HiScore);
+        foreach (Mission mission in MissionManager.Instance.CurrentMissions)
+        {
+            Console.WriteLine("Saved mission: " + mission.FullDescription() + (mission.IsCompleted() ? " (completed)" : ""));
+        }
         Example stage = BuildStage("Stage2");
 
         float time = 0;

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Facebook;
 using LordeVo;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -70,5 +72,42 @@ public class GameTest : IDisposable
         EventManager.Publish(Events.AddScore, new ScoreEventMessage(points));
         EventManager.Publish(Events.GameOver);
         Host.Run(1);
+    }
+
+    // The Leaderboard screen, as its scene holds it, once it has loaded.
+    protected static Leaderboard LeaderboardScreen()
+    {
+        Leaderboard board = Example.Hud<Leaderboard>("Leaderboard");
+        board.LeaderboardPanel = new GameObject("LeaderboardPanel");
+        for (int i = 0; i < 10; i++)
+        {
+            RowLeaderboard row = Example.Hud<RowLeaderboard>("Row");
+            row.Position = row.gameObject.AddComponent<Text>();
+            row.Name = Example.Hud<Text>("Name");
+            row.Score = Example.Hud<Text>("Score");
+            row.transform.parent = board.LeaderboardPanel.transform;
+            row.gameObject.SetActive(false);
+        }
+        board.PanelArcade = new GameObject("PanelArcade");
+        board.PanelEndless = new GameObject("PanelEndless");
+        board.ButtonArcade = new GameObject("ButtonArcade");
+        board.ButtonEndless = new GameObject("ButtonEndless");
+        board.TextLoading = new GameObject("TextLoading");
+        board.TextError = new GameObject("TextError");
+        board.TextError.SetActive(false);
+        Host.Run(0.1f);
+        return board;
+    }
+
+    // The rows shown: "position name score", one after another.
+    protected static string Rows(Leaderboard board)
+    {
+        List<string> rows = new List<string>();
+        for (int i = 0; i < 10; i++)
+        {
+            RowLeaderboard row = board.LeaderboardPanel.transform.GetChild(i).GetComponent<RowLeaderboard>();
+            if (row.gameObject.activeSelf) rows.Add(row.Position.text + " " + row.Name.text + " " + row.Score.text);
+        }
+        return string.Join(", ", rows);
     }
 }

@@ -328,7 +328,7 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(source.name, false);
             copy.tag = source.tag;
-            copy.activeSelf = source.activeSelf;
+            copy.active = source.active;
             copy.transform.position = source.transform.position;
             copy.transform.rotation = source.transform.rotation;
             map[source] = copy;

@@ -54,7 +54,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
-        internal bool activeSelf = true;
+        internal bool active = true;
         internal bool live;
         internal bool kept;
         public string tag = "Untagged";
@@ -76,14 +76,16 @@ namespace UnityEngine
             }
         }
 
+        public bool activeSelf { get { return active; } }
+
         public bool activeInHierarchy
         {
-            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
         {
-            activeSelf = value;
+            active = value;
             Host.Awaken(this);
         }
 

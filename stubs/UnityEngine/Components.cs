@@ -22,7 +22,6 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             Sprite sprite = new Sprite();
-            sprite.name = texture.name;
             sprite.bounds = new Bounds(Vector3.zero, new Vector3(rect.width / 100f, rect.height / 100f, 0));
             return sprite;
         }
@@ -51,7 +50,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public static Camera main

@@ -153,7 +153,7 @@ namespace UnityEngine
     {
         private static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
-        public byte[] bytes = new byte[0];
+        private byte[] bytes = new byte[0];
         public string text = "";
         public string error;
 

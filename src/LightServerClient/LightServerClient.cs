@@ -51,12 +51,12 @@ public class LightServerClient : MonoBehaviour
     // Sends the posts that could not reach the server before, then forgets them.
     public void PostSavedScoreIfExists()
     {
-        if (!Util.FileExists(fileName))
+        List<ScorePost> saved = savedPosts();
+        if (saved.Count == 0)
         {
             return;
         }
 
-        List<ScorePost> saved = (List<ScorePost>)Util.LoadFile(fileName);
         Util.SaveFile(fileName, new List<ScorePost>());
         saved.ForEach(post => StartCoroutine(SendScore(post)));
     }
@@ -64,6 +64,11 @@ public class LightServerClient : MonoBehaviour
     public void GetLeaderboard(string mode, string userId)
     {
         StartCoroutine(LoadLeaderboard(mode, userId));
+    }
+
+    private static List<ScorePost> savedPosts()
+    {
+        return Util.FileExists(fileName) ? (List<ScorePost>)Util.LoadFile(fileName) : new List<ScorePost>();
     }
 
     private IEnumerator SendScore(ScorePost post)
@@ -81,7 +86,7 @@ public class LightServerClient : MonoBehaviour
         if (www.error != null)
         {
             Util.LogError("Score kept to be sent later: " + www.error);
-            List<ScorePost> saved = Util.FileExists(fileName) ? (List<ScorePost>)Util.LoadFile(fileName) : new List<ScorePost>();
+            List<ScorePost> saved = savedPosts();
             saved.Add(post);
             Util.SaveFile(fileName, saved);
             yield break;

@@ -1,3 +1,6 @@
+using System;
+using LordeVo;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,5 +19,19 @@ public class FightTests : GameTest
         Assert.Equal(10, PlayerDataManager.Instance.Score);
         Assert.Equal("Score: 10 x 1", stage.Score.text);
         Assert.True(stage.Enemies[0] != null && stage.Enemies[2] != null);
+
+        // Ramming a 1-health enemy on the last life: each one dies once.
+        int kills = 0, gameOvers = 0;
+        IDisposable countKills = EventManager.GetObservable(Events.KillEnemy).Subscribe(message => kills++);
+        IDisposable countGameOvers = EventManager.GetObservable(Events.GameOver).Subscribe(message => gameOvers++);
+        Player.NumberOfLives = 1;
+        stage.Ship.transform.position = stage.Enemies[0].transform.position;
+        Host.Step();
+        countKills.Dispose();
+        countGameOvers.Dispose();
+
+        Assert.True(stage.Ship == null && stage.Enemies[0] == null);
+        Assert.Equal(20, PlayerDataManager.Instance.Score);
+        Assert.True(kills == 1 && gameOvers == 1 && Player.NumberOfLives == 0);
     }
 }

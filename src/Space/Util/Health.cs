@@ -18,6 +18,7 @@ public class Health : MonoBehaviour
 
         if(health <= 0)
         {
+            enableDamage = false;
             SpecialEffectsHelper.Instance.Explosion(this.transform.position);
             BroadcastMessage("kill", SendMessageOptions.DontRequireReceiver);
 

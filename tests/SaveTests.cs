@@ -7,20 +7,20 @@ public class SaveTests : GameTest
     public void HiscoresEndedGameAndMultiplierSurviveARestart()
     {
         Example.Launch(DataPath);
-        Player.RandomPlay = true;
-        GameOverWith(30);
-        PlayerDataManager.Instance.ResetPlayerStatus();
-        Player.RandomPlay = false;
         GameOverWith(120);
         EventManager.Publish(Events.EndedNormalGame);
         EventManager.Publish(Events.MissionGroupIncresead);
+        PlayerDataManager.Instance.ResetPlayerStatus();
+        Player.RandomPlay = true;
+        GameOverWith(30);
 
         Relaunch();
+        Player.RandomPlay = false;
 
         Assert.Equal(120, PlayerDataManager.Instance.HiScore);
         Assert.True(PlayerDataManager.Instance.HasEndedGame);
         Assert.Equal(2, PlayerDataManager.Instance.ScoreMultiplier);
         Player.RandomPlay = true;
-        Assert.Equal(30, PlayerDataManager.Instance.HiScore);
+        Assert.Equal(60, PlayerDataManager.Instance.HiScore); // 30 points times 2
     }
 }

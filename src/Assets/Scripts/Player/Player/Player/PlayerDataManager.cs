@@ -187,7 +187,6 @@ public class PlayerDataManager : MonoBehaviour
 			if (this.playerData.HiScoreEndless < this.Score)
 			{
 				playerData.HiScoreEndless = this.Score;
-				playerData.HiScore = this.Score;
 				Invoke("SendHiscoreEndless", timeInvokeSendScore);
 			}
 		}
@@ -221,7 +220,6 @@ public class PlayerDataManager : MonoBehaviour
 			if(playerData.HiScoreEndless < this.Score)
 			{
 				playerData.HiScoreEndless = this.Score;
-				playerData.HiScore = this.Score;
 				Invoke("SendHiscoreEndless", timeInvokeSendScore);
 			}
 		}

@@ -39,18 +39,29 @@ public class LeaderboardTests : GameTest
     }
 
     [Fact]
-    public void HiscoreKeptWithoutServerIsSentAtNextStart()
+    public void HiscoresKeptWithoutServerAreSentAtNextStartUnderOneId()
     {
         Example.Launch(DataPath);
         PlayerDataManager.Instance.SetPlayerNameAndId("Ann", null, false);
-        GameOverWith(300);
+        GameOverWith(140);
+        PlayerDataManager.Instance.ResetPlayerStatus();
+        Player.RandomPlay = true;
+        GameOverWith(90);
         Assert.Null(PlayerDataManager.Instance.UserId);
 
         StartServer();
         Relaunch();
         Host.Step();
+        Player.RandomPlay = false;
+        PlayerDataManager.Instance.ResetPlayerStatus();
+        GameOverWith(320);
 
         Assert.NotNull(PlayerDataManager.Instance.UserId);
-        Assert.Equal("1 Ann 300", Rows(LeaderboardScreen()));
+        Assert.Empty((System.Collections.IList)Util.LoadFile("scores.dat"));
+        Leaderboard board = LeaderboardScreen();
+        Assert.Equal("1 Ann 320", Rows(board));
+        board.SwitchLeaderboard();
+        Host.Step();
+        Assert.Equal("1 Ann 90", Rows(board));
     }
 }

@@ -48,7 +48,7 @@ public class LightServerClient : MonoBehaviour
         StartCoroutine(SendScore(post));
     }
 
-    // Sends the posts that could not reach the server before, then forgets them.
+    // Sends the posts that could not reach the server before, one after another, then forgets them.
     public void PostSavedScoreIfExists()
     {
         List<ScorePost> saved = savedPosts();
@@ -58,7 +58,15 @@ public class LightServerClient : MonoBehaviour
         }
 
         Util.SaveFile(fileName, new List<ScorePost>());
-        saved.ForEach(post => StartCoroutine(SendScore(post)));
+        StartCoroutine(SendOneAfterAnother(saved));
+    }
+
+    private IEnumerator SendOneAfterAnother(List<ScorePost> posts)
+    {
+        foreach (ScorePost post in posts)
+        {
+            yield return StartCoroutine(SendScore(post));
+        }
     }
 
     public void GetLeaderboard(string mode, string userId)
@@ -73,6 +81,12 @@ public class LightServerClient : MonoBehaviour
 
     private IEnumerator SendScore(ScorePost post)
     {
+        // A post made before the player had an id goes under the id the player has now.
+        if (string.IsNullOrEmpty(post.UserId))
+        {
+            post.UserId = PlayerDataManager.Instance.UserId;
+        }
+
         WWWForm form = new WWWForm();
         form.AddField("userId", post.UserId ?? "");
         form.AddField("oldUserId", post.OldUserId ?? "");

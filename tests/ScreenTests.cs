@@ -12,9 +12,12 @@ public class ScreenTests : GameTest
         sound.SoundEnabled = Example.Blank(50, 50);
         sound.SoundDisabled = Example.Blank(50, 50);
         AudioSource music = Example.Hud<AudioSource>("Music");
-        music.gameObject.AddComponent<SoundControl>();
+        SoundControl control = music.gameObject.AddComponent<SoundControl>();
         Host.Step();
         Assert.Same(sound.SoundEnabled, image.sprite);
+        control.EnableSound = false;
+        Host.Step();
+        Assert.True(music.mute);
 
         sound.ToggleSound();
         Host.Step();

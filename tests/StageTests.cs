@@ -111,7 +111,8 @@ public class StageTests : GameTest
         Transform[] parts = new Transform[2];
         for (int i = 0; i < 2; i++)
         {
-            parts[i] = Example.Body(new GameObject("Part"), "Untagged", new Vector3(0, 5 * i, 0), Example.Blank(480, 2000)).transform;
+            parts[i] = Example.Body(new GameObject("Part"), "Untagged", new Vector3(0, 5 * i, 0), Example.Blank(480, 1000)).transform;
+            parts[i].localScale = new Vector3(1, 2, 1);
             parts[i].SetParent(background.transform);
         }
         Host.Step();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the rendering, camera, physics, sound and effect components.
-// Plain 2D versions: bounds come from the sprite's size at the object's position, the camera is orthographic.
+// Plain 2D versions: bounds come from the sprite's size, times the object's own scale, at its position, the camera is orthographic.
 namespace UnityEngine
 {
     public class Texture2D : Object
@@ -37,7 +37,8 @@ namespace UnityEngine
             {
                 SpriteRenderer s = this as SpriteRenderer;
                 Vector3 size = s != null && s.sprite != null ? s.sprite.bounds.size : Vector3.zero;
-                return new Bounds(transform.position, size);
+                Vector3 scale = transform.localScale;
+                return new Bounds(transform.position, new Vector3(size.x * scale.x, size.y * scale.y, size.z * scale.z));
             }
         }
     }

@@ -218,6 +218,7 @@ namespace UnityEngine
         private List<Transform> children = new List<Transform>();
 
         public Quaternion rotation;
+        public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }

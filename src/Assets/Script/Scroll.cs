@@ -73,7 +73,7 @@ public class Scroll : MonoBehaviour {
 			if(!part.GetComponent<Renderer>().IsVisibleFrom(Camera.main)) {
                 var prev = backgroundParts.LastOrDefault();
 				var prevPos = prev.transform.position;
-				var size = prev.GetComponent<SpriteRenderer>().sprite.bounds.size;
+				var size = prev.GetComponent<Renderer>().bounds.size;
 				
 				part.position = new Vector3(part.position.x, prevPos.y + size.y, part.position.z);
 				backgroundParts.Remove(part);

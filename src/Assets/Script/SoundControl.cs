@@ -10,7 +10,7 @@ public class SoundControl : MonoBehaviour {
 		if (!EnableSound) {
 			GetComponent<AudioSource> ().mute = true;	
 		}
-		if(Player.PlaySong) {
+		else if(Player.PlaySong) {
 			GetComponent<AudioSource> ().mute = false;
 		}
 		else {

@@ -19,13 +19,13 @@ public class PowerFire : MonoBehaviour {
 		lastShot += Time.deltaTime;
 		if(lastShot >= fireRate)
 		{
-			Vector3 shotSize = GetComponent<Renderer>().bounds.size;
+			Vector3 spaceShipSize = GetComponent<Renderer>().bounds.size;
 
 			Transform shotTransform = (Transform) Instantiate(Shot);
 			shotTransform.parent = transform.parent;
 			shotTransform.position = new Vector3(
 				transform.position.x,
-				transform.position.y + shotSize.y / 2,
+				transform.position.y + spaceShipSize.y / 2,
 				transform.position.z);
 			Move move = shotTransform.GetComponent<Move>();
 			move.direction = this.direction;
